@@ -14,7 +14,6 @@ using ElvaTo.Models;
 using ElvaTo.Models.Corrections;
 using ElvaTo.Definitions;
 using System.Diagnostics;
-using ElvaTo.Properties;
 using ElvaTo.Models.Configuration.Entities;
 
 namespace ElvaTo.Core

@@ -20,8 +20,8 @@ namespace ElvaTo.Models
         /// </summary>
         public int max_text_num { get; set; }
         public int word_num_once { get; set; }
-        public string midu_user_id { get; set; }
-        public string midu_user_token { get; set; }
+        public string ralnolin_user_id { get; set; }
+        public string ralnolin_user_token { get; set; }
         public string mobile { get; set; }
         public string userId { get; set; }
         public UserTypeEnum version { get; set; }

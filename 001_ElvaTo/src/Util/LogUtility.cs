@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using ElvaTo.Util;
-using ElvaTo.Util.Json;
 
 namespace ElvaTo.Util
 {

@@ -1,0 +1,13 @@
+namespace ElvaTo.Definitions
+{
+    /// <summary>
+    /// 文档载体
+    /// </summary>
+    public enum AddinHost
+    {
+        /// <summary>
+        /// Microsoft Office
+        /// </summary>
+        MicroSoft
+    }
+}

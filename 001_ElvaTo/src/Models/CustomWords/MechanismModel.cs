@@ -1,0 +1,9 @@
+namespace ElvaTo.Models.CustomWords
+{
+    /// <summary>
+    /// 机构
+    /// </summary>
+    public class MechanismModel
+    {
+    }
+}
