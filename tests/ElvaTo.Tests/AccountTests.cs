@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using ElvaTo.Core;
 using ElvaTo.Definitions;
+using ElvaTo.Models;
 using Xunit;
 
 namespace ElvaTo.Tests
@@ -17,9 +18,11 @@ namespace ElvaTo.Tests
         }
 
         [Fact]
-        public async Task StandInAnswers()
+        public async Task PasswordSignIn()
         {
-            var result = await Service.LogOut();
+            var result = (UserAuthResult)await Service.Login("editor@example.com", "secret1");
+            Assert.Equal(QuadalorStatusCodes.OK, result.code);
+            Assert.Equal("1001", Service.LoginedUser.Id);
         }
     }
 }
