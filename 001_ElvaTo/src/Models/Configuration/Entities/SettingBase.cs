@@ -1,3 +1,5 @@
+using System.Xml.Serialization;
+
 namespace ElvaTo.Models.Configuration.Entities
 {
     /// <summary>
@@ -5,7 +7,9 @@ namespace ElvaTo.Models.Configuration.Entities
     /// </summary>
     public abstract class SettingBase
     {
+        [XmlAttribute("Alias")]
         public abstract string Alias { get; set; }
+        [XmlAttribute("IsShow")]
         public abstract bool IsShow { get; set; }
     }
 }
