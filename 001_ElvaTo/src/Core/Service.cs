@@ -2593,16 +2593,12 @@ namespace ElvaTo.Core
             {
                 corrJServerPath = Path.Combine(currentWorkingDirectory, "corr-j-server.exe");
                 Serilog.Log.Information("Java程序目录：" + corrJServerPath);
-                // jserverConfigPath is a static field and is rewritten in place by prepending the
-                // current directory. A second call to StartLocalCorrectServer prepends the
-                // directory again and produces a doubled, non-existent path. The default port is
-                // then kept.
-                jserverConfigPath = Directory.GetCurrentDirectory() + jserverConfigPath;
+                var configPath = Directory.GetCurrentDirectory() + jserverConfigPath;
 
                 // Reads the port from the config under the process's current directory, not under
                 // the program folder computed above. If the file, the "port =" line or a digit run
                 // is missing, jServerPort keeps its previous value, which defaults to "7000".
-                getPortFromSettings(jserverConfigPath, ref jServerPort);
+                getPortFromSettings(configPath, ref jServerPort);
                 var cachePath = Directory.GetCurrentDirectory() + "\\data\\cache";
                 // Clears the server's cache folder, also under the current directory, before
                 // launching. Any failure is only logged, so startup goes on.
