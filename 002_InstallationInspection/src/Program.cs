@@ -94,7 +94,8 @@ namespace InstallationInspection
 
             }
             // This runs after the catch, so the log is written on success and on failure. If the
-            // folder does not exist or the write fails, the exception is not caught.
+            // write fails, the exception is not caught.
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Quadalor/Installation"));
             File.AppendAllLines(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Quadalor/Installation", "test.log"), writelines);
         }
 
