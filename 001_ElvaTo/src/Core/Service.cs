@@ -1965,7 +1965,7 @@ namespace ElvaTo.Core
             loginedUser = null;
             var result = new UserAuthResult();
             result.code = userAuth.code;
-            result.message = userAuth.msg;
+            result.message = userAuth.GetMessage();
             if (userAuth.code == QuadalorStatusCodes.OK)
             {
                 loginedUser = new Account();
@@ -2033,7 +2033,7 @@ namespace ElvaTo.Core
                     CheckResponse<Models.Accounts.EquityResponseEntity>(respondResult, out Models.Accounts.EquityResponseEntity userAuth);
 
                     result.code = userAuth.code;
-                    result.message = userAuth.msg;
+                    result.message = userAuth.GetMessage();
                     if (userAuth.code == QuadalorStatusCodes.OK)
                     {
                         var accounttmp = loginedUser;
@@ -2375,7 +2375,7 @@ namespace ElvaTo.Core
 
                 var result = new UserAuthResult();
                 result.code = userAuth.code;
-                result.message = userAuth.msg;
+                result.message = userAuth.GetMessage();
 
                 return result;
             }
