@@ -305,8 +305,8 @@ namespace ElvaTo.Core
         }
 
         /// <summary>
-        /// Posts the install log form-encoded to a fixed host, outside the ApiMapping
-        /// configuration. A new HttpClient with a 120-second timeout is created for each call. True
+        /// Posts the install log form-encoded to the log.install api. A new HttpClient with a
+        /// 120-second timeout is created for each call. True
         /// only means the POST finished without throwing, whatever its status code. Any exception
         /// gives false.
         /// </summary>
@@ -330,7 +330,7 @@ namespace ElvaTo.Core
                 var client = new System.Net.Http.HttpClient();
                 client.Timeout = new TimeSpan(0, 0, 120);
 
-                string url = "http://api-open.installlog.example/word/v1/api_index/install_log";
+                string url = GetUrl(APPSettingsKey.ApiInstallLogSend);
                 HttpResponseMessage response = client.PostAsync(url, content).Result;
 
                 var respondResult = response.Content.ReadAsStringAsync().Result;

@@ -225,15 +225,11 @@ namespace ElvaTo.Util
             {
                 return null;
             }
-            // OpenOrCreate does not truncate, so writing shorter data over a longer file leaves
-            // its old tail behind.
-            using (FileStream _FileStream = new FileStream(fileName, FileMode.OpenOrCreate))
+            using (FileStream _FileStream = new FileStream(fileName, FileMode.Create))
             {
                 _FileStream.Write(dataBytes, 0, dataBytes.Length);
-                // The stream is returned after the using block has disposed it, so callers get a
-                // closed stream.
-                return _FileStream;
             }
+            return new FileStream(fileName, FileMode.Open, FileAccess.Read);
         }
 
         public static void StreamToFile(Stream stream,string fileName)
