@@ -306,9 +306,8 @@ namespace ElvaTo.Core
 
         /// <summary>
         /// Posts the install log form-encoded to the log.install api. A new HttpClient with a
-        /// 120-second timeout is created for each call. True
-        /// only means the POST finished without throwing, whatever its status code. Any exception
-        /// gives false.
+        /// 120-second timeout is created for each call. True only means the POST finished without
+        /// throwing, whatever its status code. Any exception gives false.
         /// </summary>
         public static bool UploadSetupLog(Models.Log.SetupLogEntity entity)
         {
