@@ -1067,8 +1067,7 @@ namespace ElvaTo.Core
                                         mistake.Type.name = "章节";
                                         break;
                                     // Footnotes set PositionEnd equal to PositionStart, which
-                                    // gives a zero-length span. Unlike the other cases, Confidence
-                                    // is left at its default here.
+                                    // gives a zero-length span.
                                     case "脚注":
                                         mistake = new CorrectionMistake();
                                         mistake.PositionStart = item.position;
@@ -1080,6 +1079,7 @@ namespace ElvaTo.Core
                                         mistake.WordHtml = item.wordHtml;
                                         //使用此字段作为脚注jump的内容,2022-03-08 14:57:38
                                         mistake.Extends = item.extends;
+                                        mistake.Confidence = MistakeCategoryTypes.Normal;
                                         mistake.Type.id = MistakeTypeAbilities.FormatFootnote;
                                         mistake.Type.belongId = Converter.EnumToInt(mistake.Type.id);
                                         mistake.Type.name = "注释";
@@ -1642,9 +1642,7 @@ namespace ElvaTo.Core
                         cresult.ability = "1";
                         List<CorrectionMistake> tlist = new List<CorrectionMistake>();
 
-                        // Only the presence of data.async is checked, not its value, so async:
-                        // false also marks the result as asynchronous.
-                        if (cresultv1.data != null && cresultv1.data.async.HasValue)
+                        if (cresultv1.data != null && cresultv1.data.async == true)
                         {
                             cresult.async = true;
                             cresult.task_id = cresultv1.data.task_id;
