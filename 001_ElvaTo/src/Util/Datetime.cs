@@ -178,8 +178,7 @@ namespace ElvaTo.Util
         public long DateTimeToMs(DateTime dateTime) 
         {
             DateTime zeroTime = TimeZoneInfo.ConvertTimeFromUtc(new DateTime(1970, 1, 1), TimeZone);
-            // Measures the stored time, not the dateTime argument.
-            return (long)(time - zeroTime).TotalMilliseconds;
+            return (long)(dateTime - zeroTime).TotalMilliseconds;
         }
 
         public void SetTimeZone(TimeZoneInfo timeZoneInfo)
@@ -198,7 +197,7 @@ namespace ElvaTo.Util
         public long DateTimeToUnix(DateTime dateTime)
         {
             DateTime zeroTime = TimeZoneInfo.ConvertTimeFromUtc(new DateTime(1970, 1, 1), TimeZone);
-            return (long)(time - zeroTime).TotalSeconds;
+            return (long)(dateTime - zeroTime).TotalSeconds;
         }
     }
 }
