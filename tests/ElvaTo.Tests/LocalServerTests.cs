@@ -71,7 +71,9 @@ namespace ElvaTo.Tests
         public void Dispose()
         {
             Directory.SetCurrentDirectory(previousDirectory);
-            Directory.Delete(directory, true);
+            // MONO_IOMAP maps the literal backslash name onto the nested folders, so Directory.Delete
+            // may miss the link, depending on the order in which the file system lists them.
+            Process.Start("rm", $"-rf \"{directory}\"").WaitForExit();
         }
     }
 }
