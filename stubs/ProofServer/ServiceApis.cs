@@ -119,10 +119,14 @@ public static class ServiceApis
         {
             if (call.User == null) return Reply.Unknown();
             Keep(store, "customWord.get", call);
-            var words = store.Read<Dictionary<string, Dictionary<string, List<string>>>>("custom_words.json");
+            var words = store.Read<Dictionary<string, Dictionary<string, Dictionary<string, string>>>>("custom_words.json");
             var list = words.TryGetValue(call.User.Id, out var types) && types.TryGetValue(call["word_type"] ?? "", out var found)
-                ? found.Where(w => w.Contains(call["search_word"] ?? "")).ToList() : new List<string>();
-            return Reply.Ok(new { total = list.Count, list = list.Select(w => new { word = w, word_type = call["word_type"] }) });
+                ? found.Where(w => w.Key.Contains(call["search_word"] ?? "")).ToList() : new List<KeyValuePair<string, string>>();
+            return Reply.Ok(new
+            {
+                total = list.Count,
+                list = list.Select(w => new { word_type = call["word_type"], word_text = w.Key, word_reason = w.Value })
+            });
         };
 
         handlers["premium.searchOrg"] = call =>

@@ -162,7 +162,8 @@ namespace ElvaTo.Tests
         {
             Assert.Null(await Service.GetWordList((CustomizeWordTypes)1, "青"));
             await Service.Login("editor@example.com", "secret1");
-            Assert.Equal(QuadalorStatusCodes.OK, (await Service.GetWordList((CustomizeWordTypes)1, "青")).code);
+            var words = (await Service.GetWordList((CustomizeWordTypes)1, "青")).data.list;
+            Assert.Equal(new[] { "1:青禾", "1:青禾大学" }, words.Select(w => $"{w.word_type}:{w.word_text}"));
         }
 
         [Fact]

@@ -5,5 +5,8 @@ namespace ElvaTo.Models.CustomWords
     /// </summary>
     public class CustomWordModel
     {
+        public string word_type { get; set; }
+        public string word_text { get; set; }
+        public string word_reason { get; set; }
     }
 }
