@@ -175,7 +175,9 @@ namespace InstallationInspection
                             break;
                         }
                     }
+                    childKey.Close();
                 }
+                topKey.Close();
             }
         }
         /// <summary>
@@ -246,8 +248,7 @@ namespace InstallationInspection
 
             appPath = Environment.CurrentDirectory + "\\Resources\\Quadalor_product_Cert.pfx";
             // The certificate is looked up by subject name in this store. It is only imported when
-            // none is found or the first match has expired. When it is already present and still
-            // valid, the store is left open.
+            // none is found or the first match has expired.
             X509Certificate2Collection prodCertCollection = store.Certificates.Find(X509FindType.FindBySubjectName, "Quadalor_product_Cert", false);
             if (prodCertCollection.Count == 0 || prodCertCollection[0].NotAfter < DateTime.Now)
             {
@@ -256,8 +257,8 @@ namespace InstallationInspection
                 // setup directory.
                 X509Certificate2 certificate = new X509Certificate2(appPath, "<pfx-password>"); //加载PFX格式证书
                 store.Add(certificate);
-                store.Close();
             }
+            store.Close();
         }
 
         /// <summary>

@@ -49,6 +49,16 @@ namespace ElvaTo.Tests
             Assert.Equal("中abc", "中abc".UpperCaseFirst());
             Assert.Equal(new byte[] { 1, 2, 3 }, Converter.Base64ToBytes("AQID"));
             Assert.Null(Converter.Base64ToBytes(""));
+
+            // A stream read to its end is written whole.
+            var file = Path.GetTempFileName();
+            using (var stream = new MemoryStream(new byte[] { 1, 2, 3 }))
+            {
+                stream.Position = 3;
+                Converter.StreamToFile(stream, file);
+            }
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(file));
+            File.Delete(file);
         }
 
         [Fact]

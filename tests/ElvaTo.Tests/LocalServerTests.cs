@@ -20,7 +20,7 @@ namespace ElvaTo.Tests
         {
             fixture.Reset();
             Directory.CreateDirectory(Path.Combine(directory, "conf"));
-            Directory.CreateDirectory(Path.Combine(directory, "data", "cache", "old"));
+            Directory.CreateDirectory(Path.Combine(directory, "data", "cache"));
             Directory.SetCurrentDirectory(directory);
         }
 
@@ -37,19 +37,30 @@ namespace ElvaTo.Tests
             File.Copy(Path.Combine(ProofServerFixture.RepoRoot, "stubs", "local-server", "corr-j-server.exe"), launcher);
             Process.Start("chmod", $"+x \"{launcher}\"").WaitForExit();
             Process.Start("ln", $"-s \"{program}\" \"{Path.Combine(directory, relative)}\"").WaitForExit();
-            File.WriteAllText("conf/my.conf", "port = 7123\n");
+            // The config and the cache are the program folder's, not the current folder's. Mono
+            // checks they exist under their literal names and reads or deletes the nested ones.
+            Directory.CreateDirectory(Path.Combine(program, "conf"));
+            Directory.CreateDirectory(Path.Combine(program, "data", "cache", "old"));
+            foreach (var name in new[] { "\\conf\\my.conf", "\\data\\cache" })
+            {
+                Process.Start("ln", $"-s \"{program + name.Replace('\\', '/')}\" \"{Path.Combine(directory, relative + name)}\"").WaitForExit();
+            }
+            var config = Path.Combine(program, "conf", "my.conf");
+            File.WriteAllText(config, "port = 7123\n");
+            File.WriteAllText("conf/my.conf", "port = 7999\n");
 
             Service.StartLocalCorrectServer();
             Assert.Equal("7123", Service.jServerPort);
-            Assert.False(Directory.Exists("data/cache"));
+            Assert.False(Directory.Exists(Path.Combine(program, "data", "cache")));
+            Assert.True(Directory.Exists("data/cache"));
             Assert.True(WaitFor(() => Process.GetProcessesByName("javaw").Length == 1));
 
             // A second call reads the file again; the first "port =" line wins, and the running
             // server is not started twice.
-            File.WriteAllText("conf/my.conf", "# port 1\nport = 7124\nport = 7125\n");
+            File.WriteAllText(config, "# port 1\nport = 7124\nport = 7125\n");
             Service.StartLocalCorrectServer();
             Assert.Equal("7124", Service.jServerPort);
-            File.WriteAllText("conf/my.conf", "port=7200\n");
+            File.WriteAllText(config, "port=7200\n");
             Service.StartLocalCorrectServer();
             Assert.Equal("7124", Service.jServerPort);
             Thread.Sleep(500);

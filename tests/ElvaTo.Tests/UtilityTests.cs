@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using ElvaTo.Definitions;
 using ElvaTo.Util;
 using Xunit;
@@ -24,6 +25,7 @@ namespace ElvaTo.Tests
         {
             Assert.Equal("2023-11-14 22:13:20", Datetime.Format(Pattern.Normal, Stamp, "yyyy"));
             Assert.Equal("20231114-22", Datetime.Format(Pattern.Customize, Stamp, "yyyyMMdd-HH"));
+            Assert.Equal("Tue, 14 Nov 2023 22:13:20 GMT", Datetime.Format(Pattern.GMT, Stamp));
             Assert.Equal(new DateTime(2023, 11, 14), Datetime.Create(Pattern.Ymd, "2023-11-14"));
             Assert.Equal(1700000000, Datetime.DateTime2Unix(Stamp, false, TimeZoneInfo.Utc));
             var ms = Datetime.DateTime2Unix(Stamp.AddMilliseconds(123), true, TimeZoneInfo.Utc);
@@ -60,8 +62,8 @@ namespace ElvaTo.Tests
         [Fact]
         public void HashesAndPageIndex()
         {
-            // Md5 hashes UTF-16 and writes each byte without padding ("00" gives "0").
-            Assert.Equal("ce1473cf80c6b3fda8e3dfc06adc315", EncryptUtil.Md5("abc"));
+            // Md5 hashes UTF-16.
+            Assert.Equal("ce1473cf80c6b3fda8e3dfc006adc315", EncryptUtil.Md5("abc"));
             Assert.Equal("a9993e364706816aba3e25717850c26c9cd0d89d", EncryptUtil.Sha128("abc"));
             Assert.Equal("A9993E364706816ABA3E25717850C26C9CD0D89D", EncryptUtil.Sha128("abc", true));
             var file = Path.GetTempFileName();
@@ -98,6 +100,10 @@ namespace ElvaTo.Tests
             Assert.Equal("False|/bin/sh -c \"(sleep 0.5; echo bad) & exit 3\"", end);
             Assert.False(runner.CommandSuccess);
             Assert.Equal("bad", runner.GetCommandLineOutput());
+
+            // Both streams written at once: no line of either is lost.
+            runner.RealAction("/bin/sh", "-c \"seq 50000 & seq 50000 >&2; wait\"");
+            Assert.Equal(2 * Enumerable.Range(1, 50000).Sum(i => i.ToString().Length), runner.GetCommandLineOutput().Length);
         }
     }
 }

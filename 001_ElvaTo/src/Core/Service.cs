@@ -1328,9 +1328,8 @@ namespace ElvaTo.Core
                 {
                     parameters.Add("check_type", "1");
                 }
-                // tocString is wrapped into a one-element JSON array without escaping. A quote or
-                // backslash inside it makes other_text invalid JSON.
-                if (!string.IsNullOrEmpty(tocString)) parameters.Add("other_text", $"[\"{tocString}\"]");
+                // tocString is sent as a one-element JSON array.
+                if (!string.IsNullOrEmpty(tocString)) parameters.Add("other_text", JsonConvert.SerializeObject(new[] { tocString }));
                 // Must follow "version" and precede the optional fields. Keys repeated between
                 // them would make Dictionary.Add throw.
                 addParameterToken(ref parameters);
@@ -1692,9 +1691,11 @@ namespace ElvaTo.Core
                         if (cresultv1.data.check_info != null)
                         {
                             cresult.CheckSettlement = cresultv1.data.check_info;
-                            // Unlike CorrectAsync, there is no logged-in-user check here. Without
-                            // a user this throws, and the call is reported as error 001.
-                            LoginedUser.CharacterResidue = cresultv1.data.check_info.wordleft_nums;
+                            // It is skipped when no user is logged in.
+                            if (LoginedUser != null)
+                            {
+                                LoginedUser.CharacterResidue = cresultv1.data.check_info.wordleft_nums;
+                            }
                         }
 
                         cresult.checklist = tlist;
@@ -2539,8 +2540,7 @@ namespace ElvaTo.Core
 
         /// <summary>
         /// Submits an upgrade application form-encoded with project "jdt". It succeeds when the
-        /// body merely contains the text "200" anywhere, so any body with that digit sequence
-        /// counts as success. Optional fields are omitted when empty. Nothing here catches
+        /// body's code is OK. Optional fields are omitted when empty. Nothing here catches
         /// exceptions, and a new HttpClient is created per call.
         /// </summary>
         public static bool ApplyUpgradeForm(string textName, string txtMobile, string txtCompany, string demand = "", string province = "", string industry = "", string department = "", UpgradeApplyType applyType = UpgradeApplyType.Formal, UpgradeCueType cueType = UpgradeCueType.Offical)
@@ -2568,7 +2568,8 @@ namespace ElvaTo.Core
             if (response.StatusCode == System.Net.HttpStatusCode.OK)
             {
                 var respondResult = response.Content.ReadAsStringAsync().Result;
-                if (respondResult.Contains("200")) status = true;
+                CheckResponse<ApiResult>(respondResult, out ApiResult submitResult);
+                if (submitResult?.code == QuadalorStatusCodes.OK) status = true;
             };
 
             return status;
@@ -2590,14 +2591,14 @@ namespace ElvaTo.Core
             {
                 corrJServerPath = Path.Combine(currentWorkingDirectory, "corr-j-server.exe");
                 Serilog.Log.Information("Java程序目录：" + corrJServerPath);
-                var configPath = Directory.GetCurrentDirectory() + jserverConfigPath;
+                var configPath = currentWorkingDirectory + jserverConfigPath;
 
-                // Reads the port from the config under the process's current directory, not under
-                // the program folder computed above. If the file, the "port =" line or a digit run
-                // is missing, jServerPort keeps its previous value, which defaults to "7000".
+                // Reads the port from the config under the program folder computed above. If the
+                // file, the "port =" line or a digit run is missing, jServerPort keeps its previous
+                // value, which defaults to "7000".
                 getPortFromSettings(configPath, ref jServerPort);
-                var cachePath = Directory.GetCurrentDirectory() + "\\data\\cache";
-                // Clears the server's cache folder, also under the current directory, before
+                var cachePath = currentWorkingDirectory + "\\data\\cache";
+                // Clears the server's cache folder, also under the program folder, before
                 // launching. Any failure is only logged, so startup goes on.
                 deleteFolder(cachePath);
                 // controlServer returns as soon as the work is queued on the thread pool. The

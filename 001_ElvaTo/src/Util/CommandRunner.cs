@@ -91,8 +91,8 @@ namespace ElvaTo.Util
                     if (proc != null)
                     {
                         // Lines are appended without separators, so the line breaks of the output
-                        // are lost in the combined text.
-                        output.Append(e.Data);
+                        // are lost in the combined text. Both event threads append under one lock.
+                        lock (output) output.Append(e.Data);
                     }
                 }
 
@@ -115,7 +115,7 @@ namespace ElvaTo.Util
                     {
                         // Error lines go to the same buffer as standard output, interleaved in the
                         // order they arrive.
-                        output.Append(e.Data);                       
+                        lock (output) output.Append(e.Data);
                     }
                 }
             }

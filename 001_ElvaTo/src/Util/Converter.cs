@@ -234,10 +234,14 @@ namespace ElvaTo.Util
 
         public static void StreamToFile(Stream stream,string fileName)
         {
-            // Reads from the current position in a single Read call, while the array is sized to
-            // the full stream length.
+            // Reads the whole stream from its start; Read may return fewer bytes than asked.
             byte[] bytes = new byte[stream.Length];
-            stream.Read(bytes, 0, bytes.Length);
+            stream.Seek(0, SeekOrigin.Begin);
+            int read = 0, n;
+            while (read < bytes.Length && (n = stream.Read(bytes, read, bytes.Length - read)) > 0)
+            {
+                read += n;
+            }
 
             // 设置当前流的位置为流的开始
             stream.Seek(0, SeekOrigin.Begin);
@@ -280,6 +284,8 @@ namespace ElvaTo.Util
                 //创建一个MemoryStream，初始化的时候直接把byte[]放进去
                 MemoryStream ms = new MemoryStream();
                 ms.Write(bytes, 0, bytes.Length);
+                // 设置当前流的位置为流的开始
+                ms.Seek(0, SeekOrigin.Begin);
                 //创建Image对象
                 Bitmap bmp = new Bitmap(ms);
                 return bmp;

@@ -137,7 +137,7 @@ namespace ElvaTo.Util
             switch (pattern)
             {
                 case Pattern.GMT:
-                    ret = "[R]";
+                    ret = "R";
                     break;
                 case Pattern.UTC:
                     ret = "yyyy-MM-ddTHH:mm:ss";

@@ -170,6 +170,10 @@ namespace ElvaTo.Models.Corrections
         #region otherMember fields.
         private int count = 15;
         public int Count { get => count; set { count = value; NotifyPropertyChanged("Count"); } }
+        /// <summary>
+        /// the count of children, when the node is used as a collection.
+        /// </summary>
+        int ICollection<CorrectionTypeModel>.Count => Children.Count;
         private CommandBase<object[]> checkBoxInitilizedCommand = new CommandBase<object[]>();
         /// <summary>
         /// if the CheckBox is initilized 
@@ -304,11 +308,11 @@ namespace ElvaTo.Models.Corrections
             int countSelected = childs.Count(x => x.Selected.GetValueOrDefault());
             int countNull = childs.Count(x => x.Selected==null);
             int count = 0;
-            // With radio children one selected child is enough for true; otherwise every visible
-            // child must be true.
+            // With radio children one selected child is enough for true, and none gives false;
+            // otherwise every visible child must be true.
             if (childs.Any(x=>x.NodeType== OptionNodeType.Radio||x.nodeType==OptionNodeType.CustomRadio))
             {
-                count = countSelected;
+                count = Math.Max(countSelected, 1);
             }
             else if (childs.Any())
             {
@@ -611,7 +615,7 @@ namespace ElvaTo.Models.Corrections
                     // Replaces the collection instance, which raises a Children notification for
                     // bindings.
                     Children = new ObservableCollection<CorrectionTypeModel>(temp);
-                    if (Children.Count>1)
+                    if (Children.Count>0)
                     {
                         foreach (CorrectionTypeModel item in temp)
                             item.SortByName();
