@@ -13,7 +13,7 @@ namespace ElvaTo.Tests
 {
     public class InstallationInspectionTests
     {
-        private static readonly string Bin = Path.Combine(ProofServerFixture.RepoRoot, "002_InstallationInspection/bin/Debug/net48");
+        private static readonly string Bin = Path.Combine(ProofServerFixture.RepoRoot, "InstallationInspection/bin/Debug/net48");
         private const string Office = ".mono/registry/CurrentUser/software/microsoft/office";
 
         /// <summary>Runs the program under Mono in a fresh HOME and current folder holding Resources/ and Office keys 16.0 and Common.</summary>
