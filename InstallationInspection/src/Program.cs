@@ -15,7 +15,7 @@ namespace InstallationInspection
     public class Program
     {
         public static string ConfigPath { get => configPath; }
-        private static string appPath = string.Empty;
+        private static string certificatePath = string.Empty;
         private static string configPath = string.Empty;
         /// <summary>
         /// 服务器升级地址
@@ -68,10 +68,10 @@ namespace InstallationInspection
                     Console.WriteLine("正在导入证书操作");
                     // The same certificate is imported into both TrustedPublisher and Root, so
                     // that signed add-ins load without a prompt.
-                    X509Store storeCAroot = new X509Store(StoreName.TrustedPublisher, StoreLocation.CurrentUser);
-                    ImportCertificate(storeCAroot);
-                    X509Store storeCAroot2 = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
-                    ImportCertificate(storeCAroot2);
+                    X509Store trustedPublisherStore = new X509Store(StoreName.TrustedPublisher, StoreLocation.CurrentUser);
+                    ImportCertificate(trustedPublisherStore);
+                    X509Store rootStore = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
+                    ImportCertificate(rootStore);
                     Console.WriteLine("正在创建信任文件夹");
                     //处理信任文件夹
                     foreach (var item in addinFors)
@@ -104,19 +104,19 @@ namespace InstallationInspection
         /// </summary>
         public static void DeleteRegedit()
         {
-            RegistryKey localMachineRegistry = Registry.CurrentUser;
+            RegistryKey currentUserRegistry = Registry.CurrentUser;
             if (Environment.Is64BitOperatingSystem)
             {
                 // The view is chosen to match the operating system's bitness, so a 32-bit process
                 // on a 64-bit system still reaches the 64-bit user hive.
-                localMachineRegistry = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry64);
+                currentUserRegistry = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry64);
             }
             else
             {
-                localMachineRegistry = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry32);
+                currentUserRegistry = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry32);
             }
             //获取当前用户注册表Key
-            RegistryKey localKey = localMachineRegistry.OpenSubKey(@"Software\Microsoft");
+            RegistryKey localKey = currentUserRegistry.OpenSubKey(@"Software\Microsoft");
             //获取当前用户下指定路径下所有的子键集合
             var subKeyNames = localKey.GetSubKeyNames();
             //循环子键
@@ -125,12 +125,12 @@ namespace InstallationInspection
                 // Cleanup only runs when a "VSTA" subkey exists under Software\Microsoft. It is
                 // repeated once for each supported add-in name, so each pass matches a different
                 // assembly name.
-                foreach (var aitwm in addinFors)
+                foreach (var addinFor in addinFors)
                 {
                     switch (item)
                     {
                         case "VSTA":
-                            DeleteTASubKey(localMachineRegistry, productName, productEnglish, aitwm);
+                            DeleteTASubKey(currentUserRegistry, productName, productEnglish, addinFor);
                             break;
                         case "VSTO":
                             break;
@@ -139,7 +139,7 @@ namespace InstallationInspection
                     }
                 }
             }
-            localMachineRegistry.Close();
+            currentUserRegistry.Close();
         }
         /// <summary>
         /// 删除VA子键
@@ -246,7 +246,7 @@ namespace InstallationInspection
         {
             store.Open(OpenFlags.ReadWrite);
 
-            appPath = Environment.CurrentDirectory + "\\Resources\\Quadalor_product_Cert.pfx";
+            certificatePath = Environment.CurrentDirectory + "\\Resources\\Quadalor_product_Cert.pfx";
             // The certificate is looked up by subject name in this store. It is only imported when
             // none is found or the first match has expired.
             X509Certificate2Collection prodCertCollection = store.Certificates.Find(X509FindType.FindBySubjectName, "Quadalor_product_Cert", false);
@@ -255,7 +255,7 @@ namespace InstallationInspection
                 // The PFX file is loaded from a Resources folder under the current working
                 // directory, not the executable's folder, so the working directory must be the
                 // setup directory.
-                X509Certificate2 certificate = new X509Certificate2(appPath, "<pfx-password>"); //加载PFX格式证书
+                X509Certificate2 certificate = new X509Certificate2(certificatePath, "<pfx-password>"); //加载PFX格式证书
                 store.Add(certificate);
             }
             store.Close();
