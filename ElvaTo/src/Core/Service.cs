@@ -594,11 +594,11 @@ namespace ElvaTo.Core
         internal static bool addParameterToken(ref Dictionary<string, object> parameters, Account tempAccount = null)
         {
             var setting = GetSetting();
-            var bline = setting.Systemd.MediumLine.GetValues<MediumLines>();
+            var mediumLine = setting.Systemd.MediumLine.GetValues<MediumLines>();
 
             if (loginedUser != null || tempAccount != null)
             {
-                switch (bline)
+                switch (mediumLine)
                 {
                     case MediumLines.GVAUTO:
                     case MediumLines.JAS:
@@ -923,8 +923,8 @@ namespace ElvaTo.Core
         public static string getTranscationId()
         {
             System.Diagnostics.StackTrace st = new System.Diagnostics.StackTrace(true);
-            System.Reflection.MethodBase mi2 = st.GetFrame(1).GetMethod();
-            var curClassName = mi2.DeclaringType.Name;
+            System.Reflection.MethodBase callerMethod = st.GetFrame(1).GetMethod();
+            var curClassName = callerMethod.DeclaringType.Name;
 
             // DateTime.ToString() uses the current culture and has one-second resolution. Two
             // calls from the same class within one second therefore get the same id. Nothing here
@@ -1941,8 +1941,8 @@ namespace ElvaTo.Core
             try
             {
                 result = JsonConvert.DeserializeObject<T>(responseJson);
-                var oo = result as ApiResult;
-                Serilog.Log.Information("Outer object name: {0}, RequestID: {1}", result.GetType().Name, oo.quadalorTransactionId);
+                var apiResult = result as ApiResult;
+                Serilog.Log.Information("Outer object name: {0}, RequestID: {1}", result.GetType().Name, apiResult.quadalorTransactionId);
             }
             catch (Exception ex)
             {
@@ -1967,10 +1967,10 @@ namespace ElvaTo.Core
             if (userAuth.code == QuadalorStatusCodes.OK)
             {
                 loginedUser = new Account();
-                var bline = setting.Systemd.BizLine.GetValues<BizLines>();
+                var bizLine = setting.Systemd.BizLine.GetValues<BizLines>();
                 // The OEM business line uses data.token, and every other line uses
                 // ralnolin_user_token.
-                loginedUser.Token = bline == BizLines.JdtOem ? userAuth.data.token : userAuth.data.ralnolin_user_token;
+                loginedUser.Token = bizLine == BizLines.JdtOem ? userAuth.data.token : userAuth.data.ralnolin_user_token;
                 loginedUser.Name = userAuth.data.user_screen_name;
                 loginedUser.Version = userAuth.data.version;
                 loginedUser.CharacterResidue = userAuth.data.max_text_num;
@@ -2525,12 +2525,12 @@ namespace ElvaTo.Core
             if (response != null && response.StatusCode == 200)
             {
                 var responseJson = response.ResponseText;
-                CheckResponse<OriganizationCollectionResult>(responseJson, out OriganizationCollectionResult origanRoot);
+                CheckResponse<OriganizationCollectionResult>(responseJson, out OriganizationCollectionResult organizationResult);
 
                 var result = new List<string>();
-                if (origanRoot.code == QuadalorStatusCodes.OK)
+                if (organizationResult.code == QuadalorStatusCodes.OK)
                 {
-                    result = origanRoot.data;
+                    result = organizationResult.data;
                 }
                 return result;
             }
