@@ -314,9 +314,6 @@ namespace ElvaTo.Core
             List<KeyValuePair<string, string>> postData = new List<KeyValuePair<string, string>>();
             string transcationId = getTranscationId();
             string apiFrom = Converter.EnumToIntString(ClientSources.QuadalorWord);
-            // api_from is overwritten with a fixed "10", so the enum-derived value above never
-            // reaches the request.
-            apiFrom = "10";
             try
             {
                 var json = JsonConvert.SerializeObject(entity);
@@ -662,8 +659,8 @@ namespace ElvaTo.Core
                 }
 
                 Newtonsoft.Json.Linq.JObject jo = Newtonsoft.Json.Linq.JObject.Parse(respondResult);
-                // The "code" field is compared as an integer 200, not against QuadalorStatusCodes.
-                if (int.Parse(jo["code"].ToString()) == 200)
+                // The "code" field is read as an integer and compared with QuadalorStatusCodes.OK.
+                if (int.Parse(jo["code"].ToString()) == (int)QuadalorStatusCodes.OK)
                 {
                     var base64file = jo["data"]["file"].ToString();
                     var filebytes = Converter.Base64ToBytes(base64file);
@@ -1980,7 +1977,7 @@ namespace ElvaTo.Core
                 {
                     switch (userAuth.data.Industry)
                     {
-                        case 2:
+                        case (int)UpgradeBranches.PublishmentIndustry:
                             {
                                 setting.Systemd.Publishment.UpdateBranch.Values = UpgradeBranches.PublishmentIndustry.ToString();
                                 break;
