@@ -150,7 +150,6 @@ namespace ElvaTo.Core
 
                 var httpClient = WebHandler.HttpClientHelper.GetInstance();
                 Dictionary<string, object> parameters = new Dictionary<string, object>();
-                List<KeyValuePair<string, string>> contentParams = new List<KeyValuePair<string, string>>();
                 httpClient.SetSecurityProtocol(transcationId, securityProtocol);
                 if (!BeforeRequestCheck())
                 {
@@ -210,7 +209,6 @@ namespace ElvaTo.Core
 
                 var httpClient = WebHandler.HttpClientHelper.GetInstance();
                 Dictionary<string, object> parameters = new Dictionary<string, object>();
-                List<KeyValuePair<string, string>> contentParams = new List<KeyValuePair<string, string>>();
                 parameters.Add("set_json", json);
                 httpClient.SetSecurityProtocol(transcationId, securityProtocol);
                 parameters.Add("version", "20220126");
@@ -482,9 +480,6 @@ namespace ElvaTo.Core
                 parameters.Add("sourceType", uploadEntity.sourceType);
                 parameters.Add("userHandleStatus", uploadEntity.userHandleStatus);
                 parameters.Add("api_from", uploadEntity.api_from);
-                // This serialized copy is not sent. The request uses the multipart parameters
-                // built above.
-                var requestJson = JsonConvert.SerializeObject(uploadEntity);
 
                 httpClient.SetSecurityProtocol(transcationId, securityProtocol);
                 var response = httpClient.PostMultiPartAsync(transcationId, url, parameters, headers).Result;
@@ -639,7 +634,6 @@ namespace ElvaTo.Core
 
                 var httpClient = WebHandler.HttpClientHelper.GetInstance();
                 Dictionary<string, object> parameters = new Dictionary<string, object>();
-                List<KeyValuePair<string, string>> contentParams = new List<KeyValuePair<string, string>>();
 
                 var json = JsonConvert.SerializeObject(exportMistakeItems);
                 parameters.Add("data_info", json);
@@ -692,7 +686,6 @@ namespace ElvaTo.Core
 
                 var httpClient = WebHandler.HttpClientHelper.GetInstance();
                 Dictionary<string, object> parameters = new Dictionary<string, object>();
-                List<KeyValuePair<string, string>> contentParams = new List<KeyValuePair<string, string>>();
 
                 var json = JsonConvert.SerializeObject(exportMistakeItems);
                 parameters.Add("data_info", json);
@@ -968,8 +961,6 @@ namespace ElvaTo.Core
                     ApiResult resultv1;
                     CheckResponse<ApiResult>(respondResult, out resultv1);
 
-                    var cresult = new CorrectBriefResult();
-
                     Serilog.Log.Information(respondResult);
                     var jo = (Newtonsoft.Json.Linq.JObject)JsonConvert.DeserializeObject(respondResult);
                     var cresultv1 = JsonConvert.DeserializeObject<CorrectBriefResultv1>(respondResult);
@@ -1130,8 +1121,7 @@ namespace ElvaTo.Core
             var respondResult = string.Empty;
             try
             {
-                string url = "";
-                url = Service.GetUrl("mistake.correctPhonetic");
+                string url = Service.GetUrl("mistake.correctPhonetic");
 
                 var setting = GetSetting();
                 var securityProtocol = setting.Systemd.Network.UsingTLS.GetValues<SecurityProtocolType>();
@@ -1161,9 +1151,8 @@ namespace ElvaTo.Core
                         return resultv1;
                     }
 
-                    var cresult = new CorrectBriefResult();
                     var cresultv1 = JsonConvert.DeserializeObject<CorrectBriefResultv1>(respondResult);
-                    cresult = new CorrectBriefResult();
+                    var cresult = new CorrectBriefResult();
                     // cresultv1 is dereferenced before the null check below. A "null" body throws
                     // NullReferenceException and is reported as error 001, so the null return is
                     // not reached.
@@ -1189,7 +1178,6 @@ namespace ElvaTo.Core
                     }
                     cresult.articleType = "html";
                     cresult.ability = "1";
-                    var tlist = new List<CorrectionMistake>();
 
                     // The response is parsed a second time as a JObject so each item's original
                     // JSON can be kept. The index i must stay aligned between the typed list and
@@ -1304,7 +1292,6 @@ namespace ElvaTo.Core
 
                 var httpClient = WebHandler.HttpClientHelper.GetInstance();
                 Dictionary<string, object> parameters = new Dictionary<string, object>();
-                List<KeyValuePair<string, string>> contentParams = new List<KeyValuePair<string, string>>();
                 parameters.Add("text", article);
                 parameters.Add("ability", ability);
                 parameters.Add("version", "20210124");
@@ -1366,9 +1353,8 @@ namespace ElvaTo.Core
                         // The separator uses bare '\r' line breaks, not "\r\n".
                         if (!string.IsNullOrEmpty(path)) File.AppendAllText(path, $"{respondResult}\r\r======================================================================\r");
 
-                        var cresult = new CorrectBriefResult();
                         var cresultv1 = JsonConvert.DeserializeObject<CorrectBriefResultv1>(respondResult);
-                        cresult = new CorrectBriefResult();
+                        var cresult = new CorrectBriefResult();
                         cresult.quadalorTransactionId = cresultv1.quadalorTransactionId;
                         if (cresultv1 == null)
                         {
@@ -1388,7 +1374,6 @@ namespace ElvaTo.Core
                         }
                         cresult.articleType = "html";
                         cresult.ability = "1";
-                        List<CorrectionMistake> tlist = new List<CorrectionMistake>();
 
                         Newtonsoft.Json.Linq.JObject jsonObj = Newtonsoft.Json.Linq.JObject.Parse(respondResult);
                         var checklist = jsonObj["data"]["checklist"] as Newtonsoft.Json.Linq.JArray;
@@ -1581,7 +1566,6 @@ namespace ElvaTo.Core
 
                 var httpClient = WebHandler.HttpClientHelper.GetInstance();
                 Dictionary<string, object> parameters = new Dictionary<string, object>();
-                List<KeyValuePair<string, string>> contentParams = new List<KeyValuePair<string, string>>();
                 parameters.Add("text", article);
                 addParameterToken(ref parameters);
 
@@ -1611,12 +1595,11 @@ namespace ElvaTo.Core
                     {
                         if (!string.IsNullOrEmpty(path)) File.AppendAllText(path, $"{respondResult}\r\r======================================================================\r");
 
-                        var cresult = new CorrectBriefResult();
                         var jsonObj = Newtonsoft.Json.Linq.JObject.Parse(respondResult);
 
 
                         var cresultv1 = JsonConvert.DeserializeObject<CorrectBriefResultv1>(respondResult);
-                        cresult = new CorrectBriefResult { quadalorTransactionId = cresultv1.quadalorTransactionId };
+                        var cresult = new CorrectBriefResult { quadalorTransactionId = cresultv1.quadalorTransactionId };
                         if (cresultv1 == null)
                         {
                             return null;
@@ -1751,7 +1734,6 @@ namespace ElvaTo.Core
 
                 var httpClient = WebHandler.HttpClientHelper.GetInstance();
                 Dictionary<string, object> parameters = new Dictionary<string, object>();
-                List<KeyValuePair<string, string>> contentParams = new List<KeyValuePair<string, string>>();
                 parameters.Add("task_id", taskId);
                 parameters.Add("type_id", 1);
                 parameters.Add("async", 1);
@@ -1781,12 +1763,11 @@ namespace ElvaTo.Core
                     }
                     else
                     {
-                        var cresult = new CorrectBriefResult();
                         var jsonObj = Newtonsoft.Json.Linq.JObject.Parse(respondResult);
 
 
                         var cresultv1 = JsonConvert.DeserializeObject<PolishResult>(respondResult);
-                        cresult = new CorrectBriefResult { quadalorTransactionId = cresultv1.quadalorTransactionId };
+                        var cresult = new CorrectBriefResult { quadalorTransactionId = cresultv1.quadalorTransactionId };
                         if (cresultv1 == null)
                         {
                             return null;
@@ -1888,7 +1869,6 @@ namespace ElvaTo.Core
 
                 var httpClient = WebHandler.HttpClientHelper.GetInstance();
                 Dictionary<string, object> parameters = new Dictionary<string, object>();
-                List<KeyValuePair<string, string>> contentParams = new List<KeyValuePair<string, string>>();
                 parameters.Add("task_id", taskId);
                 parameters.Add("async", 1);
                 addParameterToken(ref parameters);
@@ -2031,7 +2011,6 @@ namespace ElvaTo.Core
                     result.message = userAuth.GetMessage();
                     if (userAuth.code == QuadalorStatusCodes.OK)
                     {
-                        var accounttmp = loginedUser;
                         loginedUser.Version = userAuth.data.user_info.version;
                         loginedUser.MaxTextNumRestrict = userAuth.data.num_info.text_once_num;
                         loginedUser.CharacterResidue = userAuth.data.num_info.text_rest_num;
@@ -2126,10 +2105,9 @@ namespace ElvaTo.Core
 
                 if (response != null && response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
-                    var responseJson = respondResult;
                     // A "null" body leaves userAuth null, so SetUser throws and the login returns
                     // null.
-                    CheckResponse<UserAuthResultv1>(responseJson, out UserAuthResultv1 userAuth);
+                    CheckResponse<UserAuthResultv1>(respondResult, out UserAuthResultv1 userAuth);
 
                     var result = SetUser(userAuth);
                     SetUserEquities();
@@ -2227,8 +2205,7 @@ namespace ElvaTo.Core
 
                 if (response != null && response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
-                    var responseJson = respondResult;
-                    CheckResponse<UserAuthResultv1>(responseJson, out UserAuthResultv1 userAuth);
+                    CheckResponse<UserAuthResultv1>(respondResult, out UserAuthResultv1 userAuth);
 
                     var result = SetUser(userAuth);
                     SetUserEquities();
@@ -2281,8 +2258,7 @@ namespace ElvaTo.Core
 
                 if (response != null && response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
-                    var responseJson = respondResult;
-                    CheckResponse<UserAuthResultv1>(responseJson, out UserAuthResultv1 userAuth);
+                    CheckResponse<UserAuthResultv1>(respondResult, out UserAuthResultv1 userAuth);
 
                     var result = SetUser(userAuth);
                     SetUserEquities();
@@ -2333,8 +2309,7 @@ namespace ElvaTo.Core
 
                 if (response != null && response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
-                    var responseJson = respondResult;
-                    CheckResponse<UserAuthResultv1>(responseJson, out UserAuthResultv1 userAuth);
+                    CheckResponse<UserAuthResultv1>(respondResult, out UserAuthResultv1 userAuth);
 
                     var result = SetUser(userAuth);
                     SetUserEquities();
@@ -2360,7 +2335,6 @@ namespace ElvaTo.Core
             request.Params.Add("mobile", Mobile);
             request.Params.Add("smsType", SMSType);
             request.Params.Add("api_from", AppStatus.ApiFrom);
-            FormUrlEncodedContent content = new FormUrlEncodedContent(request.Params);
             HttpResponse response = Util.HttpClient.Post(request, 100000);
             if (response != null && response.StatusCode == 200)
             {
@@ -2387,7 +2361,6 @@ namespace ElvaTo.Core
             HttpRequest request = new HttpRequest(GetUrl("login.internalSendEmail"));
             request.Params.Add("email", email);
             request.Params.Add("api_from", AppStatus.ApiFrom);
-            FormUrlEncodedContent content = new FormUrlEncodedContent(request.Params);
             HttpResponse response = Util.HttpClient.Post(request, 100000);
             if (response != null && response.StatusCode == 200)
             {
@@ -2416,7 +2389,6 @@ namespace ElvaTo.Core
 
                 var httpClient = WebHandler.HttpClientHelper.GetInstance();
                 Dictionary<string, object> parameters = new Dictionary<string, object>();
-                List<KeyValuePair<string, string>> contentParams = new List<KeyValuePair<string, string>>();
 
                 parameters.Add("href_type", Converter.EnumToInt(type));
                 if (setting.Systemd.BizLine.GetValues<BizLines>() == BizLines.JdtOem)
@@ -2476,7 +2448,6 @@ namespace ElvaTo.Core
             Dictionary<string, object> parameters = new Dictionary<string, object>();
             try
             {
-                List<KeyValuePair<string, string>> contentParams = new List<KeyValuePair<string, string>>();
                 parameters.Add("page", "1");
                 parameters.Add("search_word", search);
                 parameters.Add("totalPage", "100");
