@@ -35,7 +35,6 @@ namespace ElvaTo.Definitions
             var errorTitle = error.ToString();
             var errors = typeof(ErrorText).GetFields();
             var fi = errors.FirstOrDefault(c => c.Name == errorTitle);
-            var pi = typeof(ErrorText).GetProperty(error.ToString(), BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
             // GetRawConstantValue only works on const fields. A missing field leaves message null.
             var message = fi?.GetRawConstantValue()?.ToString();
             if (message == null)
