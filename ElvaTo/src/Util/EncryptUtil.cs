@@ -74,7 +74,6 @@ namespace ElvaTo.Util
         public static string Sha128(byte[] bytes, bool upperCase)
         {
 
-            string pwd = "";
             try
             {
 
